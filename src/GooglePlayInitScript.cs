@@ -15,8 +15,8 @@ public class GooglePlayInitScript : MonoBehaviour {
 			    iGUICode_menu.getInstance().button3.setEnabled(false);
 			    iGUICode_menu.getInstance().button4.setEnabled(true);
 			}else{
-				// Authenticate is asynchronous, so the buttons set in this callback are applied
-				// after Start has returned.
+				// Authenticate is asynchronous: this callback sets the buttons when the answer
+				// comes, after Start has returned.
 				Social.localUser.Authenticate((bool success)=>{
 					if(success){
 						iGUICode_menu.getInstance().button3.setEnabled(false);
@@ -28,9 +28,10 @@ public class GooglePlayInitScript : MonoBehaviour {
 				}
 			);
 			}
+		}else{
+			iGUICode_menu.getInstance().button3.setEnabled(true);
+			iGUICode_menu.getInstance().button4.setEnabled(false);
 		}
-		iGUICode_menu.getInstance().button3.setEnabled(false);
-		iGUICode_menu.getInstance().button4.setEnabled(false);
 	}
 	
 	// Update is called once per frame
