@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<GameObject> objects = new List<GameObject>();
         public static Action<int> sceneBuilder;
         public static bool quit;
         internal static int levelToLoad = -1;
