@@ -55,7 +55,7 @@ public static class Player
         case "select":
             Act(words);
             break;
-        case "key":
+        case "key" when words.Length > 1 && words[1] == "escape":
             Input.keyDown = KeyCode.Escape;
             Engine.Frame();
             Input.keyDown = null;
