@@ -12,12 +12,15 @@ using Xunit;
 /// </summary>
 static class Play
 {
+    // The PlayerPrefs file of the running test.
+    private static string path;
+
     /// <summary>
     /// Starts the player on the menu, with these PlayerPrefs saved in a file of the test's own.
     /// </summary>
     public static void Open(params (string key, object value)[] prefs)
     {
-        string path = Path.Combine(Path.GetTempPath(), "dice-" + Guid.NewGuid() + ".txt");
+        path = Path.Combine(Path.GetTempPath(), "dice-" + Guid.NewGuid() + ".txt");
         PlayerPrefs.filePath = path;
         foreach ((string key, object value) in prefs) {
             if (value is int) {
@@ -69,7 +72,7 @@ static class Play
     /// </summary>
     public static void Reload()
     {
-        PlayerPrefs.filePath = PlayerPrefs.filePath;
+        PlayerPrefs.filePath = path;
     }
 
     /// <summary>
@@ -110,9 +113,10 @@ static class Play
     {
         (int done, int goal) = Goal();
         string printed = "";
-        for (int left = goal - done; left > 6; left -= 6) {
+        int left = goal - done;
+        for (; left > 6; left -= 6) {
             printed += TapFace(6);
         }
-        return printed + TapFace(goal - done - (goal - done - 1) / 6 * 6);
+        return printed + TapFace(left);
     }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         /// </summary>
         public static string filePath
         {
-            get { return path; }
             set
             {
                 path = value;
