@@ -230,7 +230,9 @@ public class RotateObiectScript : MonoBehaviour {
 		iGUICode_main.getInstance().label3.label.text = string.Format (":{0}",points);
 	}
 
-	void FixedUpdate () 
+	// Update calls this once a frame, as touches change: fixed steps could miss a frame's Began or
+	// Ended, or turn the die twice for one drag.
+	private void handleTouch () 
 	{
 		if(!iGUICode_main.getInstance().started)return;
 		//Rotation of selected side
@@ -311,6 +313,7 @@ public class RotateObiectScript : MonoBehaviour {
 
 	void Update () 
 	{
+		handleTouch();
 		////pressed escape
 		if(Input.GetKeyDown(KeyCode.Escape)&&iGUICode_main.getInstance().started){
 			iGUICode_main.getInstance().panel4.setEnabled(true);

@@ -130,7 +130,8 @@ public class iGUICode_menu : MonoBehaviour {
     }
 
     public void dropDownList2_ValueChange(iGUIDropDownList caller) {
-        PlayerPrefs.SetInt("mode", caller.selectedIndex);
+        // Index 0 is Normal mode and 1 is Time trial, saved as the "mode" string that button6 saves.
+        PlayerPrefs.SetString("mode", caller.selectedIndex == 1 ? "time trial" : "normal mode");
         PlayerPrefs.Save();
     }
 

@@ -60,7 +60,7 @@ public class MenuTests
         Assert.Equal("normal mode", PlayerPrefs.GetString("mode"));
         Run("select dropDownList2 1");
         Reload();
-        Assert.Equal(1, PlayerPrefs.GetInt("mode"));
+        Assert.Equal("time trial", PlayerPrefs.GetString("mode"));
     }
 
     [Fact]
