@@ -51,7 +51,7 @@ public class RotateObiectScript : MonoBehaviour {
 	private bool selectedSide;
 
 	private float timeTrialTime = 60f;
-	private float selectedDeifficultytime ;
+	private float selectedDifficultyTime ;
 	private int goalsSoFar;
 	private int moves;
 	private bool inertia;
@@ -122,7 +122,7 @@ public class RotateObiectScript : MonoBehaviour {
 			if(loadedKey==2)difficulty = Difficulty.HARD;
 		}
 		Debug.Log (string.Format("Loaded time is {0}",timeEasy));
-		selectedDeifficultytime = timeEasy;
+		selectedDifficultyTime = timeEasy;
 		iGUICode_main.getInstance().onSceneStart();
 		// Face names must stay "Cube1".."Cube6", because checkSelected parses the digit after
 		// "Cube" as the face value.
@@ -175,7 +175,7 @@ public class RotateObiectScript : MonoBehaviour {
 		updateGoalsAndMoves();
 
 		// Only normal mode restarts the clock for every goal.
-		if(gameMode == Mode.NORMAL){ timeRemaining = selectedDeifficultytime;}
+		if(gameMode == Mode.NORMAL){ timeRemaining = selectedDifficultyTime;}
 	}
 
 	private void updateGoalsAndMoves(){
@@ -201,7 +201,7 @@ public class RotateObiectScript : MonoBehaviour {
 			///if nice goal is met
 			if(selected==currentGoalRemaining){
 				/// WORM LIKES THIS
-				if(timeRemaining>(selectedDeifficultytime-timeToDisplayAwesome))
+				if(timeRemaining>(selectedDifficultyTime-timeToDisplayAwesome))
 				iGUICode_main.getInstance().image4.setEnabled (true);
 				/// END WORM'S JOY
 
@@ -396,8 +396,8 @@ public class RotateObiectScript : MonoBehaviour {
 		TimeSpan	 t = TimeSpan.FromSeconds (timeRemaining);
 		// Keeps the first two of three millisecond digits, which gives hundredths: 75 ms becomes
 		// "075" and then "07".
-		miliseconds = t.Milliseconds.ToString("000").Substring(0,2);
-		iGUICode_main.getInstance().label5.label.text = string.Format("{0}:{1}",t.Seconds,miliseconds);
+		milliseconds = t.Milliseconds.ToString("000").Substring(0,2);
+		iGUICode_main.getInstance().label5.label.text = string.Format("{0}:{1}",t.Seconds,milliseconds);
 	}
-	private string		 miliseconds;
+	private string		 milliseconds;
 }
