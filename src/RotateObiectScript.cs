@@ -368,10 +368,9 @@ public class RotateObiectScript : MonoBehaviour {
 			iGUICode_main.getInstance().label5.label.text = "0:00";
 			iGUICode_main.getInstance().label8.label.text = string.Format("{0} pts",points);
 			restartRequired=true;
-			String curKey = string.Empty;
 			// The best-score key is made from the enum names, such as "TRIAL_HARD". Renaming an
 			// enum member orphans the saved best score.
-			curKey = gameMode.ToString()+"_"+this.difficulty.ToString();
+			String curKey = gameMode.ToString()+"_"+this.difficulty.ToString();
 			////check if top score was bit after TCU
 			iGUICode_main.getInstance().image5.setEnabled(false);
 			iGUICode_main.getInstance().label2.setEnabled(false);
