@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the part that runs a scene, which Unity keeps to itself. It holds the
 // scene's GameObjects, runs a frame as Unity does (Start once before a component's first update, then
-// Update, each called by name) and swaps the scene that Application.LoadLevel asks for
+// Update, both called by name) and swaps the scene that Application.LoadLevel asks for
 // after the frame. The player builds the scenes (sceneBuilder) and runs the frames.
 using System;
 using System.Collections.Generic;
